@@ -14,7 +14,6 @@ using System.Threading;
 using System.Diagnostics;
 using System.Globalization;
 using TORLANOR.ThermaDataStudio.ActiveInstrumentsInterfaces;
-using TORLANOR.ThermaDataStudio.CommonInterfaces4;
 
 namespace Summary2AddIn
 {
@@ -387,7 +386,7 @@ namespace Summary2AddIn
             if (_host is IMSDataViewerHost2)
                 return new byte[0];
             if(audience==TargetAudience.TWK)
-                return Resources.TWK_Help;
+                return Resources.TORSAVIO_Help;
             return Resources.TORLANOR_Help;
         }
         #endregion

@@ -4,17 +4,10 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Interop;
 using System.Windows;
-using Different;
 using DataViewerPipelineCommon;
 using MSDataViewer.AddInViews;
-using TORLANOR.ThermaDataStudio.AI;
 using TORLANOR.ThermaDataStudio.ActiveInstrumentsInterfaces;
-using TORLANOR.ThermaDataStudio.CommonInterfaces;
-using TORLANOR.ThermaDataStudio.HardwareInterfaces;
-using TORLANOR.ThermaDataStudio.Hosting;
-using TORLANOR.Technology;
 using DevComponents.AdvTree;
-using DevComponents.DataGridControl;
 using System.Windows.Media.Imaging;
 using Summary2AddIn.Properties;
 
