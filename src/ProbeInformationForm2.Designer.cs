@@ -91,9 +91,9 @@ namespace Summary2AddIn
             this.tableLayoutPanel1.SetColumnSpan(this.tableLayoutPanel2, 2);
             this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
             this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-            this.tableLayoutPanel2.Controls.Add(this.SerialNumber, 0, 0);
-            this.tableLayoutPanel2.Controls.Add(this.NameA, 0, 1);
-            this.tableLayoutPanel2.Controls.Add(this.HighLimit, 0, 2);
+            this.tableLayoutPanel2.Controls.Add(this.SerialNumber, 1, 0);
+            this.tableLayoutPanel2.Controls.Add(this.NameA, 1, 1);
+            this.tableLayoutPanel2.Controls.Add(this.HighLimit, 1, 2);
             this.tableLayoutPanel2.Controls.Add(this.LowLimit, 1, 3);
             this.tableLayoutPanel2.Controls.Add(this.LowLimitPrompt, 0, 3);
             this.tableLayoutPanel2.Controls.Add(this.HighLimitPrompt, 0, 2);

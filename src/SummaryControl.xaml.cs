@@ -737,6 +737,7 @@ namespace Summary2AddIn
                 cm.Items.Add(probeInformationMenu);
                 cm.Items.Add(renameMenuItem);
                 cm.Items.Add(offsetMenuItem);
+                cm.Items.Add(groupMenuItem);
             }
         }
 

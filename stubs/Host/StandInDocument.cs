@@ -43,9 +43,9 @@ namespace StandInHost
         /// <summary>Two thermometers, one of them on WiFi, and a hygrometer.</summary>
         public static StandInProbe[] SampleProbes()
         {
-            var thermometer = new StandInProbeType("Thermometer", TORLANOR.ThermaDataStudio.ProbeTypeClass.Temperature, -40m, 125m, new Bitmap(96, 96));
-            var wifiThermometer = new StandInProbeType("WiFi Thermometer", TORLANOR.ThermaDataStudio.ProbeTypeClass.Temperature, -40m, 125m, new Bitmap(96, 96));
-            var hygrometer = new StandInProbeType("Hygrometer", TORLANOR.ThermaDataStudio.ProbeTypeClass.Humidity, 0m, 100m, new Bitmap(96, 96));
+            var thermometer = new StandInProbeType("Thermometer", TORLANOR.ThermaDataStudio.ProbeTypeClass.Temperature, -40m, 125m, new Bitmap(150, 150));
+            var wifiThermometer = new StandInProbeType("WiFi Thermometer", TORLANOR.ThermaDataStudio.ProbeTypeClass.Temperature, -40m, 125m, new Bitmap(150, 150));
+            var hygrometer = new StandInProbeType("Hygrometer", TORLANOR.ThermaDataStudio.ProbeTypeClass.Humidity, 0m, 100m, new Bitmap(150, 150));
             return new[]
             {
                 new StandInProbe(1, "A10000001", "Freezer", thermometer, -15m, -25m) { Offset = 0.5m },
