@@ -1,24 +1,42 @@
-using System.Reflection;
 using System.Windows.Forms;
-using Summary2AddIn;
 using Xunit;
 
 namespace Summary2AddIn.Tests
 {
     public class RenameProbeFormTests
     {
-        private static void Press(Control control, char key)
-        {
-            typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(control, new object[] { new KeyPressEventArgs(key) });
-        }
-
         [Fact]
         public void EnterBeforeAnyEditCancelsAndKeepsTheName()
         {
             using (var form = new RenameProbeForm("Freezer"))
             {
-                Press(form.Controls.Find("textBox1", true)[0], '\r');
+                Dialogs.Press(form, "textBox1", '\r');
+
+                Assert.Equal(DialogResult.Cancel, form.DialogResult);
+                Assert.Equal("Freezer", form.FinalName);
+            }
+        }
+
+        [Fact]
+        public void AnEditThenEnterGivesTheNewName()
+        {
+            using (var form = new RenameProbeForm("Freezer"))
+            {
+                Dialogs.Type(form, "textBox1", "Chest freezer");
+                Dialogs.Press(form, "textBox1", '\r');
+
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                Assert.Equal("Chest freezer", form.FinalName);
+            }
+        }
+
+        [Fact]
+        public void EscapeCancelsAnEdit()
+        {
+            using (var form = new RenameProbeForm("Freezer"))
+            {
+                Dialogs.Type(form, "textBox1", "Chest freezer");
+                Dialogs.Press(form, "textBox1", '\x1b');
 
                 Assert.Equal(DialogResult.Cancel, form.DialogResult);
                 Assert.Equal("Freezer", form.FinalName);
