@@ -158,10 +158,7 @@ namespace MSDataViewer.AddInViews
         {
             Guid = buttonId;
             _isChecked = isChecked;
-            ShowString = showString;
-            ShowIcon = showIcon;
             Text = text;
-            Category = category;
             _visible = visible;
             Icon = new MemoryStream();
             icon?.Save(Icon, ImageFormat.Bmp);
@@ -176,9 +173,6 @@ namespace MSDataViewer.AddInViews
 
         public Guid Guid { get; }
         public string Text { get; }
-        public string Category { get; }
-        public bool ShowString { get; }
-        public bool ShowIcon { get; }
         public MemoryStream Icon { get; }
         public bool Enabled { get => _enabled; set => Set(ref _enabled, value, nameof(Enabled)); }
         public bool IsChecked { get => _isChecked; set => Set(ref _isChecked, value, nameof(IsChecked)); }
