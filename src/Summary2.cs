@@ -27,6 +27,7 @@ namespace Summary2AddIn
         private readonly ConcurrentDictionary<Guid, SummaryControl> _mapOfWindows = new ConcurrentDictionary<Guid, SummaryControl>();
         private readonly Guid _addInGuid = new Guid("{D1A38711-639A-4ede-ACD4-63DA7CB96AF7}");
         private Guid _activeDocumentID;
+        private IMSDataSourceHost10 _dataSourceHost;
         #endregion
 
         internal delegate void RequestFormTitleUpdatingDelegate(Guid controlID, string title);
@@ -72,6 +73,7 @@ namespace Summary2AddIn
             if (dsh != null)
             {
                 dsh.RemoveAddInstrumentButtons += Dsh_RemoveAddInstrumentButtons;
+                _dataSourceHost = dsh;
             }
 
             _host.ButtonStateChangeOccured += Host_ButtonStateChangeOccured;
@@ -119,10 +121,11 @@ namespace Summary2AddIn
 
         public void DocumentAdded(IMSDocument theDocument)
         {
-            // A duplicate guid is ignored, but the tooltip is still reset and the reload handler
-            // is still attached below, so a repeated call subscribes twice.
+            // A duplicate guid is ignored, but the tooltip is still reset below. The reload
+            // handler is attached only to a newly added document.
             if (_mapOfDocuments.TryAdd(theDocument.DocumentGuid, theDocument))
             {
+                theDocument.ReloadDataViewer += TheDocumentOnReloadDataViewer;
                 // Count is at least one after a successful add, so this branch always enables the
                 // button.
                 if (_mapOfDocuments.Count > 0)
@@ -144,7 +147,6 @@ namespace Summary2AddIn
                 "Provides an immediate summary of the readings being taken by the inputs. This includes instantaneous statistics.";
             _primaryButton.ToolTipHeaderText = "Instantaneous Summary";
             _primaryButton.ToolTipHeaderVisible = true;
-            theDocument.ReloadDataViewer += TheDocumentOnReloadDataViewer;
         }
 
         private void TheDocumentOnReloadDataViewer(object sender, ReloadDataViewerEventArgs e)
@@ -341,12 +343,16 @@ namespace Summary2AddIn
 
         public void Dispose()
         {
-            // Focus and remove-buttons handlers and per-document reload handlers are not detached
-            // here.
             _host.ButtonStateChangeOccured -= Host_ButtonStateChangeOccured;
+            _host.ControlGotFocus -= Host_ControlGotFocus;
+            _host.ControlLostFocus -= Host_ControlLostFocus;
             _host.DocumentActivated -= Host_DocumentActivated;
             _host.Print -= Host_Print;
             _host.PrintPreview -= Host_PrintPreview;
+            if (_dataSourceHost != null)
+                _dataSourceHost.RemoveAddInstrumentButtons -= Dsh_RemoveAddInstrumentButtons;
+            foreach (var theDocument in _mapOfDocuments.Values)
+                theDocument.ReloadDataViewer -= TheDocumentOnReloadDataViewer;
             _mapOfDocuments.Clear();
             _mapOfWindows.Clear();
         }

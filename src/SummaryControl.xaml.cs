@@ -665,6 +665,7 @@ namespace Summary2AddIn
                 // When no sort was restored, the table starts sorted ascending by serial number.
                 RestoreSortDeferred(new Tuple<SortingOnColumn, eSortDirection>(SortingOnColumn.SerialNumber, eSortDirection.Ascending));
             }
+            SortListView();
         }
 
         public Tuple<SortingOnColumn, eSortDirection> DeferredRestoreSort = null;
@@ -856,7 +857,7 @@ namespace Summary2AddIn
                     probeInformationForm.ShowDialog();
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex) { System.Windows.Forms.MessageBox.Show(ex.Message); }
         }
 
         private void RenameProbe_Click(object sender, RoutedEventArgs e)
@@ -1708,7 +1709,8 @@ namespace Summary2AddIn
         }
         /// <summary>
         /// Finds the header for the saved column, stores the direction in its Tag and shows the
-        /// matching arrow, the same way a header click does. SortListView reads that Tag later.
+        /// matching arrow, the same way a header click does. SortListView, called after it in
+        /// SummaryControl_Loaded, reads that Tag.
         /// </summary>
         private void RestoreSortDeferred(Tuple<SortingOnColumn, eSortDirection> value)
         {
@@ -1880,7 +1882,8 @@ namespace Summary2AddIn
     }
 
     /// <summary>
-    /// Win32 interop used to read the cursor position for double-click events.
+    /// Win32 interop used to read the cursor position for double-click events and to release
+    /// the bitmap handles made for row images.
     /// </summary>
     internal static class NativeMethods
     {
@@ -1904,5 +1907,8 @@ namespace Summary2AddIn
 
         [DllImport("user32.dll")]
         public static extern bool GetCursorInfo(out CURSORINFO pci);
+
+        [DllImport("gdi32.dll")]
+        public static extern bool DeleteObject(IntPtr hObject);
     }
 }

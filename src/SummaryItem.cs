@@ -109,7 +109,7 @@ namespace Summary2AddIn
 
         /// <summary>
         /// Built on every read and called several times per tooltip via the size properties, each
-        /// call creating a fresh Bitmap and HBITMAP.
+        /// call creating a fresh Bitmap and HBITMAP that are released once the image is copied.
         /// </summary>
         public System.Windows.Media.ImageSource Image
         {
@@ -130,13 +130,22 @@ namespace Summary2AddIn
                 if (probeInformation.ProbeType.ProbeImage == null)
                     return null;
 
-                Bitmap bit = new Bitmap(probeInformation.ProbeType.ProbeImage);
+                using (Bitmap bit = new Bitmap(probeInformation.ProbeType.ProbeImage))
+                {
+                    // The top-left pixel is taken as the background colour and made transparent.
+                    bit.MakeTransparent(bit.GetPixel(0, 0));
 
-                // The top-left pixel is taken as the background colour and made transparent.
-                bit.MakeTransparent(bit.GetPixel(0, 0));
-
-                return Imaging.CreateBitmapSourceFromHBitmap(bit.GetHbitmap(),
-                    IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    IntPtr hBitmap = bit.GetHbitmap();
+                    try
+                    {
+                        return Imaging.CreateBitmapSourceFromHBitmap(hBitmap,
+                            IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    }
+                    finally
+                    {
+                        NativeMethods.DeleteObject(hBitmap);
+                    }
+                }
             }
         }
         public string SerialNumber { get; private set; }
@@ -158,8 +167,8 @@ namespace Summary2AddIn
         public int ToolTipWidth {
             get
             {
-                // Assumes ProbeName, SerialNumber and Image are all non-null; a missing image
-                // makes this throw.
+                // Assumes ProbeName and SerialNumber are non-null; a missing image counts as zero
+                // width.
                 int max = ProbeName.Length;
 
                 if( SerialNumber.Length > max)
@@ -167,14 +176,14 @@ namespace Summary2AddIn
                     max = SerialNumber.Length;
                 }
                 //image height and width is the same
-                return (int) Image.Width + 10 + 100 + max*12;
+                return (int) (Image?.Width ?? 0) + 10 + 100 + max*12;
             }
         }
         public int ToolTipHeight
         {
             get
             {
-                if( Image.Height > 80)
+                if( Image?.Height > 80)
                     return (int) Image.Height + 20;
                 return 80;
             }
@@ -182,7 +191,7 @@ namespace Summary2AddIn
         public int ToolTipColumn1Width {
             get
             {
-                return (int) Image.Width + 10;
+                return (int) (Image?.Width ?? 0) + 10;
             }
         }
 

@@ -56,8 +56,12 @@ namespace Summary2AddIn
 
             }
 
-            theView.Width = FormSize.Width;
-            theView.Height = FormSize.Height;
+            // A zero size means none was stored, so the view keeps its default size.
+            if (FormSize.Width > 0)
+            {
+                theView.Width = FormSize.Width;
+                theView.Height = FormSize.Height;
+            }
 
 
             var columns = ((GridView)theView.listView1.View).Columns;
@@ -65,11 +69,9 @@ namespace Summary2AddIn
             foreach (GridViewColumn column in columns)
             {
 
-                // Every grid column needs a saved entry keyed by its index, or the dictionary
-                // lookup throws.
-                ColumnSettingsToSave columnSetting = columnsSaved[columns.IndexOf(column)];
-
-                column.Width = columnSetting.width;
+                // A grid column with no saved entry keyed by its index keeps its width.
+                if (columnsSaved.TryGetValue(columns.IndexOf(column), out ColumnSettingsToSave columnSetting))
+                    column.Width = columnSetting.width;
 
             }
         }

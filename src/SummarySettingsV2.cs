@@ -56,15 +56,15 @@ namespace Summary2AddIn
             //this is version 2
             var backingObject = JsonConvert.DeserializeObject<SummarySettingsV2BackingObject>(value);
 
-            // An all-zero size means none was stored; the minimum size is then left unset.
-            theView.Width = backingObject.WindowWidth;
-            theView.Height = backingObject.WindowHeight;
-
+            // An all-zero size means none was stored; the size and minimum size are then left
+            // unset.
             //it doesn't seem to work if we set the window dimentions at design time
             //possibly because the add-in is trying to shrink it in some way
             //so we do it here instead
             if (backingObject.WindowWidth > 0)
             {
+                theView.Width = backingObject.WindowWidth;
+                theView.Height = backingObject.WindowHeight;
                 theView.MinWidth = backingObject.WindowWidth;
                 theView.MinHeight = backingObject.WindowHeight;
             }
