@@ -473,11 +473,10 @@ namespace Summary2AddIn
         {
             using (_summaryCollectionLock.AcquireWriteLock())
             {
-                var item = _summaryCollection.Where(item1 => item1.ProbeID == probeInfo.iProbeID);
                 // The query is materialised once, so the check and the later use see the same
                 // result.
-                var classProbes = item as SummaryItem[] ?? item.ToArray();
-                if (!classProbes.Any())
+                var matchingItems = _summaryCollection.Where(row => row.ProbeID == probeInfo.iProbeID).ToArray();
+                if (!matchingItems.Any())
                 {
 
                     switch (probeInfo.ProbeTypeClass)
@@ -516,11 +515,11 @@ namespace Summary2AddIn
                     // A new row first groups under its own name, then joins the group of the first
                     // existing row with the same common serial.
                     summaryItem.ProbeGroup = probeInfo.Name;
-                    foreach (var item2 in _summaryCollection)
+                    foreach (var existingItem in _summaryCollection)
                     {
-                        if (summaryItem.SerialNumberCommon == item2.SerialNumberCommon)
+                        if (summaryItem.SerialNumberCommon == existingItem.SerialNumberCommon)
                         {
-                            summaryItem.ProbeGroup = item2.ProbeGroup;
+                            summaryItem.ProbeGroup = existingItem.ProbeGroup;
                             break;
                         }
                     }
@@ -529,7 +528,7 @@ namespace Summary2AddIn
                 }
                 else
                 {
-                    classProbes.First().Connected = true;
+                    matchingItems.First().Connected = true;
                 }
             }
         }
@@ -542,11 +541,10 @@ namespace Summary2AddIn
         {
             using (_summaryCollectionLock.AcquireWriteLock())
             {
-                var item = _summaryCollection.Where(item1 => item1.ProbeID == probeID);
-                var classProbes = item as SummaryItem[] ?? item.ToArray();
-                if (classProbes.Any())
+                var matchingItems = _summaryCollection.Where(row => row.ProbeID == probeID).ToArray();
+                if (matchingItems.Any())
                 {
-                    classProbes.ElementAt(0).Connected = false;
+                    matchingItems.ElementAt(0).Connected = false;
                 }
             }
             SortListView();
@@ -561,10 +559,9 @@ namespace Summary2AddIn
             SummaryItem item = null;
             using (_summaryCollectionLock.AcquireWriteLock())
             {
-                var result = _summaryCollection.Where(item1 => item1.ProbeID == summaryReading.ProbeID);
-                var classProbes = result as SummaryItem[] ?? result.ToArray();
-                if (!classProbes.Any()) return;
-                item = classProbes.ElementAt(0);
+                var matchingItems = _summaryCollection.Where(row => row.ProbeID == summaryReading.ProbeID).ToArray();
+                if (!matchingItems.Any()) return;
+                item = matchingItems.ElementAt(0);
             }
             item.Reading = summaryReading.Reading;
             // The list is re-sorted only when a probe first becomes connected, not on every
@@ -584,10 +581,9 @@ namespace Summary2AddIn
         {
             using (_summaryCollectionLock.AcquireWriteLock())
             {
-                var item = _summaryCollection.Where(item1 => item1.ProbeID == updateInfo.ProbeID);
-                var classProbes = item as SummaryItem[] ?? item.ToArray();
-                if (!classProbes.Any()) return;
-                var summaryItem = classProbes.ElementAt(0);
+                var matchingItems = _summaryCollection.Where(row => row.ProbeID == updateInfo.ProbeID).ToArray();
+                if (!matchingItems.Any()) return;
+                var summaryItem = matchingItems.ElementAt(0);
                 if (summaryItem.HighLimit != updateInfo.HighLimit)
                     summaryItem.HighLimit = updateInfo.HighLimit;
                 if (summaryItem.LowLimit != updateInfo.LowLimit)
@@ -623,26 +619,26 @@ namespace Summary2AddIn
             {
                 // Falls back to the default Sorter when no header has been clicked or the header
                 // carries no direction.
-                var sorter1 = (IComparer)_sorter;
+                IComparer sorter = _sorter;
                 if (_lastHeaderClicked != null)
                 {
                     if (_lastHeaderClicked.Tag is eSortDirection tag)
                     {
                         if (Equals(_lastHeaderClicked.Column, ProbeNameColumn))
-                            sorter1 = new SorterForHeader(SortingOnColumn.ProbeName, tag);
+                            sorter = new SorterForHeader(SortingOnColumn.ProbeName, tag);
                         if (Equals(_lastHeaderClicked.Column, SerialNumberColumn))
-                            sorter1 = new SorterForHeader(SortingOnColumn.SerialNumber, tag);
+                            sorter = new SorterForHeader(SortingOnColumn.SerialNumber, tag);
                         if (Equals(_lastHeaderClicked.Column, HighLimitColumn))
-                            sorter1 = new SorterForHeader(SortingOnColumn.HighLimit, tag);
+                            sorter = new SorterForHeader(SortingOnColumn.HighLimit, tag);
                         if (Equals(_lastHeaderClicked.Column, LowLimitColumn))
-                            sorter1 = new SorterForHeader(SortingOnColumn.LowLimit, tag);
+                            sorter = new SorterForHeader(SortingOnColumn.LowLimit, tag);
                         if (Equals(_lastHeaderClicked.Column, ReadingColumn))
-                            sorter1 = new SorterForHeader(SortingOnColumn.Reading, tag);
+                            sorter = new SorterForHeader(SortingOnColumn.Reading, tag);
                         if (Equals(_lastHeaderClicked.Column, LastUpdatedColumn))
-                            sorter1 = new SorterForHeader(SortingOnColumn.LastUpdated, tag);
+                            sorter = new SorterForHeader(SortingOnColumn.LastUpdated, tag);
                     }
                 }
-                view.CustomSort = sorter1;
+                view.CustomSort = sorter;
                 listView1.Items.Refresh();
             }
         }
@@ -1109,7 +1105,7 @@ namespace Summary2AddIn
                             ha = HorizontalAlignment.Center;
                             break;
                         case "Last Updated":
-                            cellContent = norm.ElementAt(m).TimeString; ;
+                            cellContent = norm.ElementAt(m).TimeString;
                             ha = HorizontalAlignment.Left;
                             break;
                         // Any header not named above prints the serial number string. This is how
@@ -1230,7 +1226,7 @@ namespace Summary2AddIn
                                 ha = HorizontalAlignment.Center;
                                 break;
                             case "Last Updated":
-                                cellContent = norm1.ElementAt(n).TimeString; ;
+                                cellContent = norm1.ElementAt(n).TimeString;
                                 ha = HorizontalAlignment.Left;
                                 break;
                         }
@@ -1328,7 +1324,7 @@ namespace Summary2AddIn
                                 ha = HorizontalAlignment.Center;
                                 break;
                             case "Last Updated":
-                                cellContent = norm2.ElementAt(o).TimeString; ;
+                                cellContent = norm2.ElementAt(o).TimeString;
                                 ha = HorizontalAlignment.Left;
                                 break;
                         }
@@ -1422,7 +1418,7 @@ namespace Summary2AddIn
                                 ha = HorizontalAlignment.Center;
                                 break;
                             case "Last Updated":
-                                cellContent = norm3.ElementAt(p).TimeString; ;
+                                cellContent = norm3.ElementAt(p).TimeString;
                                 ha = HorizontalAlignment.Left;
                                 break;
                         }
@@ -1498,29 +1494,27 @@ namespace Summary2AddIn
             {
                 if (gridViewColumnHeader.Column != null)
                 {
+                    /* Set the sort direction based on the prior sort direction, if any. */
+                    if (gridViewColumnHeader.Tag is eSortDirection tag)
                     {
-                        /* Set the sort direction based on the prior sort direction, if any. */
-                        if (gridViewColumnHeader.Tag is eSortDirection tag)
-                        {
 
-                            direction = tag;
+                        direction = tag;
 
-                            if (direction == eSortDirection.Descending)
-                            {
-                                gridViewColumnHeader.Tag = eSortDirection.Ascending;
-                                gridViewColumnHeader.Column.HeaderTemplate = Resources["HeaderTemplateArrowUp"] as DataTemplate;
-                            }
-                            else
-                            {
-                                gridViewColumnHeader.Tag = eSortDirection.Descending;
-                                gridViewColumnHeader.Column.HeaderTemplate = Resources["HeaderTemplateArrowDown"] as DataTemplate;
-                            }
-                        }
-                        else
+                        if (direction == eSortDirection.Descending)
                         {
                             gridViewColumnHeader.Tag = eSortDirection.Ascending;
                             gridViewColumnHeader.Column.HeaderTemplate = Resources["HeaderTemplateArrowUp"] as DataTemplate;
                         }
+                        else
+                        {
+                            gridViewColumnHeader.Tag = eSortDirection.Descending;
+                            gridViewColumnHeader.Column.HeaderTemplate = Resources["HeaderTemplateArrowDown"] as DataTemplate;
+                        }
+                    }
+                    else
+                    {
+                        gridViewColumnHeader.Tag = eSortDirection.Ascending;
+                        gridViewColumnHeader.Column.HeaderTemplate = Resources["HeaderTemplateArrowUp"] as DataTemplate;
                     }
 
                     /* Remove arrow from previously sorted header */
@@ -1763,10 +1757,8 @@ namespace Summary2AddIn
             {
                 if (foundHeader.Column != null)
                 {
-                    {
-                        foundHeader.Tag = direction;
-                        foundHeader.Column.HeaderTemplate = direction == eSortDirection.Ascending ? Resources["HeaderTemplateArrowUp"] as DataTemplate : Resources["HeaderTemplateArrowDown"] as DataTemplate;
-                    }
+                    foundHeader.Tag = direction;
+                    foundHeader.Column.HeaderTemplate = direction == eSortDirection.Ascending ? Resources["HeaderTemplateArrowUp"] as DataTemplate : Resources["HeaderTemplateArrowDown"] as DataTemplate;
 
                     /* Remove arrow from previously sorted header */
                     if (_lastHeaderClicked != null && !Equals(_lastHeaderClicked, foundHeader))
@@ -1855,12 +1847,12 @@ namespace Summary2AddIn
                     // A reading below -6000 is treated as pending. It is replaced only when the
                     // document now holds a last reading above that threshold, which updates the
                     // reading and its time together.
-                    if (item.Reading < new decimal(-6000))
+                    if (item.Reading < -6000m)
                     {
                         var probeInfo = _document.RequestProbeInformation(item.ProbeID);
                         if (probeInfo != null)
                         {
-                            if (probeInfo.LastReading > new decimal(-6000))
+                            if (probeInfo.LastReading > -6000m)
                             {
                                 item.Reading = probeInfo.LastReading;
                                 item.LastUpdated = probeInfo.LastReadingTime;
