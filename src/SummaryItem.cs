@@ -442,7 +442,7 @@ namespace Summary2AddIn
             // go grey.
             if (ProbeID >= 0 && !_connected)
                 ColorCode = (int)EColorCode.DisconnectedProbe;
-            else if (!(!_reading.IsPendingValue() && !_highLimit.IsPendingValue()) ||
+            else if (_reading.IsPendingValue() || _highLimit.IsPendingValue() ||
                      _lowLimit.IsPendingValue())
                 ColorCode = (int)EColorCode.ActiveProbe;
             else if (_reading.IsErrorValue())
