@@ -25,7 +25,7 @@ namespace Summary2AddIn
             this.HighLimitPrompt = new System.Windows.Forms.Label();
             this.LowLimitPrompt = new System.Windows.Forms.Label();
             this.SerialNumber = new System.Windows.Forms.Label();
-            this.NameA = new System.Windows.Forms.Label();
+            this.ProbeName = new System.Windows.Forms.Label();
             this.HighLimit = new System.Windows.Forms.Label();
             this.LowLimit = new System.Windows.Forms.Label();
             this.tableLayoutPanel1.SuspendLayout();
@@ -92,7 +92,7 @@ namespace Summary2AddIn
             this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
             this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
             this.tableLayoutPanel2.Controls.Add(this.SerialNumber, 1, 0);
-            this.tableLayoutPanel2.Controls.Add(this.NameA, 1, 1);
+            this.tableLayoutPanel2.Controls.Add(this.ProbeName, 1, 1);
             this.tableLayoutPanel2.Controls.Add(this.HighLimit, 1, 2);
             this.tableLayoutPanel2.Controls.Add(this.LowLimit, 1, 3);
             this.tableLayoutPanel2.Controls.Add(this.LowLimitPrompt, 0, 3);
@@ -171,17 +171,17 @@ namespace Summary2AddIn
             this.SerialNumber.Text = "label7";
             this.SerialNumber.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // NameA
+            // ProbeName
             // 
-            this.NameA.AutoSize = true;
-            this.NameA.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.NameA.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.NameA.Location = new System.Drawing.Point(112, 18);
-            this.NameA.Name = "NameA";
-            this.NameA.Size = new System.Drawing.Size(104, 18);
-            this.NameA.TabIndex = 12;
-            this.NameA.Text = "label8";
-            this.NameA.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.ProbeName.AutoSize = true;
+            this.ProbeName.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.ProbeName.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.ProbeName.Location = new System.Drawing.Point(112, 18);
+            this.ProbeName.Name = "ProbeName";
+            this.ProbeName.Size = new System.Drawing.Size(104, 18);
+            this.ProbeName.TabIndex = 12;
+            this.ProbeName.Text = "label8";
+            this.ProbeName.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // HighLimit
             // 
@@ -239,7 +239,7 @@ namespace Summary2AddIn
         private System.Windows.Forms.Label HighLimitPrompt;
         private System.Windows.Forms.Label LowLimitPrompt;
         private System.Windows.Forms.Label SerialNumber;
-        private System.Windows.Forms.Label NameA;
+        private System.Windows.Forms.Label ProbeName;
         private System.Windows.Forms.Label HighLimit;
         private System.Windows.Forms.Label LowLimit;
     }

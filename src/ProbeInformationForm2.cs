@@ -8,10 +8,9 @@ namespace Summary2AddIn
         public ProbeInformationForm2(IProbeInformation probeInfo, IProbeTypeInformation probeTypeInfo, IMSDocument addIn)
         {
             InitializeComponent();
-            // These locals shadow the form's Height and Width; the form is only resized once, at
-            // the end.
-            int Height = this.Size.Height;
-            int Width = this.Size.Width;
+            // The form is only resized once, at the end.
+            int formHeight = this.Size.Height;
+            int formWidth = this.Size.Width;
             IMSReadingFormat displayFormat = addIn.RequestDisplayFormat();
             
             if (probeTypeInfo != null)
@@ -20,24 +19,24 @@ namespace Summary2AddIn
                 // The top-left pixel's colour is treated as the background and made transparent.
                 bitmap.MakeTransparent(bitmap.GetPixel(0, 0));
                 this.sensorImage.Image = bitmap;
-                // Height only grows, to leave a 40 px margin: a 200 px image gives 240. Width
-                // always follows the image: a 150 px image gives 370.
-                if (bitmap.Height + 40 > Height)
-                    Height = bitmap.Height + 40;
-                Width = bitmap.Width + 220;
+                // The height only grows, to leave a 40 px margin: a 200 px image gives 240. The
+                // width always follows the image: a 150 px image gives 370.
+                if (bitmap.Height + 40 > formHeight)
+                    formHeight = bitmap.Height + 40;
+                formWidth = bitmap.Width + 220;
             }
             else
             {
                 // With no probe type, the picture column is collapsed and the form narrowed to
                 // match.
                 tableLayoutPanel1.ColumnStyles[0].Width = 0;
-                Width -= 145;
+                formWidth -= 145;
             }
 
             if (probeInfo != null)
             {
                 SerialNumber.Text = probeInfo.SerialNumber;
-                NameA.Text = probeInfo.Name;
+                ProbeName.Text = probeInfo.Name;
                 HighLimit.Text = displayFormat.FormatForDisplay(probeInfo.iProbeID, probeInfo.HighLimit, true);
                 LowLimit.Text = displayFormat.FormatForDisplay(probeInfo.iProbeID, probeInfo.LowLimit, true);
 
@@ -80,8 +79,8 @@ namespace Summary2AddIn
                     tableLayoutPanel1.RowStyles[1].Height = 0;
                 }
             }
-            this.Height = Height;
-            this.Width = Width;
+            this.Height = formHeight;
+            this.Width = formWidth;
         }
     }
 }

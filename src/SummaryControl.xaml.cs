@@ -1018,10 +1018,10 @@ namespace Summary2AddIn
             // The printout splits rows by probe ID range: zero and above, -1 to -4, -5 to -8, and
             // -9 or less. Each negative range is printed under its own separator heading and only
             // appears when it has rows.
-            var norm = from item in listView1.Items.Cast<SummaryItem>() where item.ProbeID >= 0 select item;
-            var norm1 = from item in listView1.Items.Cast<SummaryItem>() where item.ProbeID <= -1 && item.ProbeID >= -4 select item;
-            var norm2 = from item in listView1.Items.Cast<SummaryItem>() where item.ProbeID <= -5 && item.ProbeID >= -8 select item;
-            var norm3 = from item in listView1.Items.Cast<SummaryItem>() where item.ProbeID <= -9 select item;
+            var probeItems = from item in listView1.Items.Cast<SummaryItem>() where item.ProbeID >= 0 select item;
+            var setItems = from item in listView1.Items.Cast<SummaryItem>() where item.ProbeID <= -1 && item.ProbeID >= -4 select item;
+            var groupItems = from item in listView1.Items.Cast<SummaryItem>() where item.ProbeID <= -5 && item.ProbeID >= -8 select item;
+            var headerItems = from item in listView1.Items.Cast<SummaryItem>() where item.ProbeID <= -9 select item;
 
             int rowNum = 0;
             int colNum = 0;
@@ -1076,7 +1076,7 @@ namespace Summary2AddIn
                 Grid.SetRow(textBlockHeader, 0);
                 grid.Children.Add(textBlockHeader);
 
-                for (int m = 0; m < norm.Count(); m++)
+                for (int m = 0; m < probeItems.Count(); m++)
                 {
                     // Cells start with this resource text and keep it when no case matches. In the
                     // three separated sections that includes the serial number column, which has
@@ -1089,29 +1089,29 @@ namespace Summary2AddIn
                         case "Probe Name":
                             // Only the main section pads the probe name with two spaces. The
                             // separated sections print the bare name.
-                            cellContent = norm.ElementAt(m).ProbeName + "  ";
+                            cellContent = probeItems.ElementAt(m).ProbeName + "  ";
                             ha = HorizontalAlignment.Left;
                             break;
                         case "High Limit":
-                            cellContent = norm.ElementAt(m).HighLimitString;
+                            cellContent = probeItems.ElementAt(m).HighLimitString;
                             ha = HorizontalAlignment.Center;
                             break;
                         case "Low Limit":
-                            cellContent = norm.ElementAt(m).LowLimitString;
+                            cellContent = probeItems.ElementAt(m).LowLimitString;
                             ha = HorizontalAlignment.Center;
                             break;
                         case "Reading":
-                            cellContent = norm.ElementAt(m).ReadingString;
+                            cellContent = probeItems.ElementAt(m).ReadingString;
                             ha = HorizontalAlignment.Center;
                             break;
                         case "Last Updated":
-                            cellContent = norm.ElementAt(m).TimeString;
+                            cellContent = probeItems.ElementAt(m).TimeString;
                             ha = HorizontalAlignment.Left;
                             break;
                         // Any header not named above prints the serial number string. This is how
                         // the Serial Number column is filled in the main section.
                         default:
-                            cellContent = norm.ElementAt(m).SerialNumberString;
+                            cellContent = probeItems.ElementAt(m).SerialNumberString;
                             ha = HorizontalAlignment.Center;
                             break;
                     }
@@ -1123,7 +1123,7 @@ namespace Summary2AddIn
                         grid.RowDefinitions.Add(new RowDefinition());
                         var bdr = new DockPanel
                         {
-                            Background = norm.ElementAt(m).Color
+                            Background = probeItems.ElementAt(m).Color
                         };
                         Grid.SetColumn(bdr, 0);
                         Grid.SetColumnSpan(bdr, numCols);
@@ -1146,7 +1146,7 @@ namespace Summary2AddIn
 
                 // Separator row: a transparent band, a bold heading and a top-and-bottom rule, all
                 // spanning the full width. It takes one row before the group's probes.
-                if (norm1.Count() > 0)
+                if (setItems.Count() > 0)
                 {
                     if (i == 0)
                     {
@@ -1188,7 +1188,7 @@ namespace Summary2AddIn
                     // rowNum also advances past the separator on passes after the first, which
                     // keeps later columns aligned with the rows made in pass 0.
                     rowNum++;
-                    for (int n = 0; n < norm1.Count(); n++)
+                    for (int n = 0; n < setItems.Count(); n++)
                     {
                         if (i == 0)
                         {
@@ -1196,7 +1196,7 @@ namespace Summary2AddIn
 
                             var bdr = new DockPanel
                             {
-                                Background = norm1.ElementAt(n).Color
+                                Background = setItems.ElementAt(n).Color
                             };
 
                             Grid.SetColumn(bdr, 0);
@@ -1210,23 +1210,23 @@ namespace Summary2AddIn
                         switch (header)
                         {
                             case "Probe Name":
-                                cellContent = norm1.ElementAt(n).ProbeName;
+                                cellContent = setItems.ElementAt(n).ProbeName;
                                 ha = HorizontalAlignment.Left;
                                 break;
                             case "High Limit":
-                                cellContent = norm1.ElementAt(n).HighLimitString;
+                                cellContent = setItems.ElementAt(n).HighLimitString;
                                 ha = HorizontalAlignment.Center;
                                 break;
                             case "Low Limit":
-                                cellContent = norm1.ElementAt(n).LowLimitString;
+                                cellContent = setItems.ElementAt(n).LowLimitString;
                                 ha = HorizontalAlignment.Center;
                                 break;
                             case "Reading":
-                                cellContent = norm1.ElementAt(n).ReadingString;
+                                cellContent = setItems.ElementAt(n).ReadingString;
                                 ha = HorizontalAlignment.Center;
                                 break;
                             case "Last Updated":
-                                cellContent = norm1.ElementAt(n).TimeString;
+                                cellContent = setItems.ElementAt(n).TimeString;
                                 ha = HorizontalAlignment.Left;
                                 break;
                         }
@@ -1246,7 +1246,7 @@ namespace Summary2AddIn
                     }
                 }
 
-                if (norm2.Count() > 0)
+                if (groupItems.Count() > 0)
                 {
                     if (i == 0)
                     {
@@ -1286,7 +1286,7 @@ namespace Summary2AddIn
                         grid.Children.Add(border1);
                     }
                     rowNum++;
-                    for (int o = 0; o < norm2.Count(); o++)
+                    for (int o = 0; o < groupItems.Count(); o++)
                     {
                         if (i == 0)
                         {
@@ -1294,7 +1294,7 @@ namespace Summary2AddIn
 
                             var bdr = new DockPanel
                             {
-                                Background = norm2.ElementAt(o).Color
+                                Background = groupItems.ElementAt(o).Color
                             };
 
                             Grid.SetColumn(bdr, 0);
@@ -1308,23 +1308,23 @@ namespace Summary2AddIn
                         switch (header)
                         {
                             case "Probe Name":
-                                cellContent = norm2.ElementAt(o).ProbeName;
+                                cellContent = groupItems.ElementAt(o).ProbeName;
                                 ha = HorizontalAlignment.Left;
                                 break;
                             case "High Limit":
-                                cellContent = norm2.ElementAt(o).HighLimitString;
+                                cellContent = groupItems.ElementAt(o).HighLimitString;
                                 ha = HorizontalAlignment.Center;
                                 break;
                             case "Low Limit":
-                                cellContent = norm2.ElementAt(o).LowLimitString;
+                                cellContent = groupItems.ElementAt(o).LowLimitString;
                                 ha = HorizontalAlignment.Center;
                                 break;
                             case "Reading":
-                                cellContent = norm2.ElementAt(o).ReadingString;
+                                cellContent = groupItems.ElementAt(o).ReadingString;
                                 ha = HorizontalAlignment.Center;
                                 break;
                             case "Last Updated":
-                                cellContent = norm2.ElementAt(o).TimeString;
+                                cellContent = groupItems.ElementAt(o).TimeString;
                                 ha = HorizontalAlignment.Left;
                                 break;
                         }
@@ -1344,7 +1344,7 @@ namespace Summary2AddIn
                     }
                 }
 
-                if (norm3.Count() > 0)
+                if (headerItems.Count() > 0)
                 {
                     if (i == 0)
                     {
@@ -1382,14 +1382,14 @@ namespace Summary2AddIn
                         grid.Children.Add(border1);
                     }
                     rowNum++;
-                    for (int p = 0; p < norm3.Count(); p++)
+                    for (int p = 0; p < headerItems.Count(); p++)
                     {
                         if (i == 0)
                         {
                             grid.RowDefinitions.Add(new RowDefinition());
                             var bdr = new DockPanel
                             {
-                                Background = norm3.ElementAt(p).Color
+                                Background = headerItems.ElementAt(p).Color
                             };
                             Grid.SetColumn(bdr, 0);
                             Grid.SetColumnSpan(bdr, numCols);
@@ -1402,23 +1402,23 @@ namespace Summary2AddIn
                         switch (header)
                         {
                             case "Probe Name":
-                                cellContent = norm3.ElementAt(p).ProbeName;
+                                cellContent = headerItems.ElementAt(p).ProbeName;
                                 ha = HorizontalAlignment.Left;
                                 break;
                             case "High Limit":
-                                cellContent = norm3.ElementAt(p).HighLimitString;
+                                cellContent = headerItems.ElementAt(p).HighLimitString;
                                 ha = HorizontalAlignment.Center;
                                 break;
                             case "Low Limit":
-                                cellContent = norm3.ElementAt(p).LowLimitString;
+                                cellContent = headerItems.ElementAt(p).LowLimitString;
                                 ha = HorizontalAlignment.Center;
                                 break;
                             case "Reading":
-                                cellContent = norm3.ElementAt(p).ReadingString;
+                                cellContent = headerItems.ElementAt(p).ReadingString;
                                 ha = HorizontalAlignment.Center;
                                 break;
                             case "Last Updated":
-                                cellContent = norm3.ElementAt(p).TimeString;
+                                cellContent = headerItems.ElementAt(p).TimeString;
                                 ha = HorizontalAlignment.Left;
                                 break;
                         }
@@ -1541,16 +1541,16 @@ namespace Summary2AddIn
         /// </summary>
         private class SorterForHeader : IComparer
         {
-            private readonly SortingOnColumn _lastHeaderClicked;
+            private readonly SortingOnColumn _sortColumn;
             private readonly eSortDirection? _sortDirection;
             /// <summary>
             /// Starts at -1 so that a null or Descending direction sorts descending. Only an
             /// explicit Ascending turns it to 1.
             /// </summary>
             private int multiplier = -1;
-            internal SorterForHeader(SortingOnColumn lastHeaderClicked, eSortDirection? sortDirection)
+            internal SorterForHeader(SortingOnColumn sortColumn, eSortDirection? sortDirection)
             {
-                _lastHeaderClicked = lastHeaderClicked;
+                _sortColumn = sortColumn;
                 _sortDirection = sortDirection;
                 if (_sortDirection == eSortDirection.Ascending)
                 {
@@ -1574,7 +1574,7 @@ namespace Summary2AddIn
                     return -1 * i1.SortingPriority.CompareTo(i2.SortingPriority);
                 }
 
-                switch (_lastHeaderClicked)
+                switch (_sortColumn)
                 {
                     case SortingOnColumn.ProbeName:
                         return multiplier * string.Compare(i1.ProbeName, i2.ProbeName, StringComparison.Ordinal);

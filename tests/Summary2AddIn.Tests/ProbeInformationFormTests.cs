@@ -23,7 +23,7 @@ namespace Summary2AddIn.Tests
             {
                 var table = Dialogs.Find<TableLayoutPanel>(form, "tableLayoutPanel2");
                 var expected = new[] { "W20000002-1", "Fridge", "46.4\u00b0F", "33.8\u00b0F" };
-                var values = new[] { "SerialNumber", "NameA", "HighLimit", "LowLimit" };
+                var values = new[] { "SerialNumber", "ProbeName", "HighLimit", "LowLimit" };
                 var prompts = new[] { "SerialNumberPrompt", "NamePrompt", "HighLimitPrompt", "LowLimitPrompt" };
                 for (var row = 0; row < values.Length; row++)
                 {
