@@ -1081,7 +1081,7 @@ namespace Summary2AddIn
                     // Cells start with this resource text and keep it when no case matches. In the
                     // three separated sections that includes the serial number column, which has
                     // no case there.
-                    string cellContent = Summary2AddIn.Properties.Resources.SR___;
+                    string cellContent = Summary2AddIn.Properties.Resources.EmptyText;
                     HorizontalAlignment ha = HorizontalAlignment.Left;
 
                     switch (header)
@@ -1205,7 +1205,7 @@ namespace Summary2AddIn
                             grid.Children.Add(bdr);
                         }
 
-                        string cellContent = Summary2AddIn.Properties.Resources.SR___;
+                        string cellContent = Summary2AddIn.Properties.Resources.EmptyText;
                         HorizontalAlignment ha = HorizontalAlignment.Left;
                         switch (header)
                         {
@@ -1303,7 +1303,7 @@ namespace Summary2AddIn
                             grid.Children.Add(bdr);
                         }
 
-                        string cellContent = Summary2AddIn.Properties.Resources.SR___;
+                        string cellContent = Summary2AddIn.Properties.Resources.EmptyText;
                         HorizontalAlignment ha = HorizontalAlignment.Left;
                         switch (header)
                         {
@@ -1364,7 +1364,7 @@ namespace Summary2AddIn
                             FontWeight = FontWeights.Bold,
                             HorizontalAlignment = HorizontalAlignment.Left,
                             Margin = new Thickness(10, 10, 10, 10),
-                            Text = Summary2AddIn.Properties.Resources.Tb2,
+                            Text = Summary2AddIn.Properties.Resources.HeaderGroup,
                         };
                         Grid.SetColumn(separatorRowHeader, 0);
                         Grid.SetColumnSpan(separatorRowHeader, numCols);
@@ -1397,7 +1397,7 @@ namespace Summary2AddIn
                             grid.Children.Add(bdr);
                         }
 
-                        string cellContent = Summary2AddIn.Properties.Resources.SR___;
+                        string cellContent = Summary2AddIn.Properties.Resources.EmptyText;
                         HorizontalAlignment ha = HorizontalAlignment.Left;
                         switch (header)
                         {

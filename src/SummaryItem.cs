@@ -52,7 +52,7 @@ namespace Summary2AddIn
         {
             this.absoluteMax = absoluteMax;
             this.absoluteMin = absoluteMin;
-            Group = Resources.SR___;
+            Group = Resources.EmptyText;
             ProbeID = probeID;
             SerialNumber = serialNumber;
             _probeName = probeName;
@@ -72,7 +72,7 @@ namespace Summary2AddIn
 
         public SummaryItem(IProbeInformation probeInfo)
         {
-            Group = Resources.SR___;
+            Group = Resources.EmptyText;
             // Defaults used when the probe type gives no legal range; ReadingString shows ERROR
             // outside these bounds plus a 0.5 margin.
             absoluteMax = 125.0m;
@@ -461,7 +461,7 @@ namespace Summary2AddIn
             switch (Type)
             {
                 case ProbeTypeClass.Header:
-                    Group = Resources.Tb2;
+                    Group = Resources.HeaderGroup;
                     SortingPriority = this.ProbeID;
                     break;
                 case ProbeTypeClass.Group:

@@ -484,9 +484,9 @@ namespace Summary2AddIn.Properties {
         /// <summary>
         ///   Looks up a localized string similar to .
         /// </summary>
-        internal static string SR___ {
+        internal static string EmptyText {
             get {
-                return ResourceManager.GetString("SR___", resourceCulture);
+                return ResourceManager.GetString("EmptyText", resourceCulture);
             }
         }
         
@@ -600,9 +600,9 @@ namespace Summary2AddIn.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Summary 2.
         /// </summary>
-        internal static string Tb2 {
+        internal static string HeaderGroup {
             get {
-                return ResourceManager.GetString("Tb2", resourceCulture);
+                return ResourceManager.GetString("HeaderGroup", resourceCulture);
             }
         }
         
