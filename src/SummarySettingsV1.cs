@@ -31,7 +31,7 @@ namespace Summary2AddIn
         }
         #endregion
 
-        #region IExtensionSiteSettings Members
+        #region ISummarySettings Members
 
         public void LoadFrom(string value, SummaryControl theView)
         {
