@@ -5,13 +5,13 @@ namespace Summary2AddIn
 {
     public partial class ProbeInformationForm2 : System.Windows.Forms.Form
     {
-        public ProbeInformationForm2(IProbeInformation probeInfo, IProbeTypeInformation probeTypeInfo, IMSDocument addIn)
+        public ProbeInformationForm2(IProbeInformation probeInfo, IProbeTypeInformation probeTypeInfo, IMSDocument document)
         {
             InitializeComponent();
             // The form is only resized once, at the end.
             int formHeight = this.Size.Height;
             int formWidth = this.Size.Width;
-            IMSReadingFormat displayFormat = addIn.RequestDisplayFormat();
+            IMSReadingFormat displayFormat = document.RequestDisplayFormat();
             
             if (probeTypeInfo != null)
             {
